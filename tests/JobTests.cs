@@ -284,8 +284,9 @@ public class JobTests {
 		Assert.NotNull(Find("Next"));
 		Assert.Null(Find("CompletedObjective"));
 		float z = PlaceOf("Bus1").z;
-		Do("wait 1");
+		Do("wait 60");
 		Assert.Equal(z, PlaceOf("Bus1").z);
+		Assert.NotNull(Find("Next"));
 	}
 
 	[Fact]
