@@ -15,7 +15,7 @@ public class MilageCalculator : MonoBehaviour {
 		float distacne = Vector3.Distance(previousPosition, transform.position);
 		milage = distacne / Time.deltaTime;		
 		if (milage > 0.7f) {
-			totalDistance += milage / 10000f;
+			totalDistance += distacne / 1000f;
 		}
 		text.text = Mathf.FloorToInt (totalDistance).ToString () + "KM";
 		previousPosition = transform.position;

@@ -221,7 +221,7 @@ public class JobTests {
 		Assert.True(Find("Bus1").transform.rotation.eulerAngles.y < 0);
 		Do("up Left");
 		Assert.Equal(0, Find("Bus1").GetComponent<CarControllerV2>().steerInput);
-		Do("wait 16");
+		Do("wait 50");    //about 1060 units driven in all
 		Assert.Equal("1KM", TextOf("Milage"));
 	}
 
