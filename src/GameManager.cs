@@ -103,7 +103,7 @@ public class GameManager : MonoBehaviour {
 		}
 		if (!Moveup)
 		{
-			int id = LeanTween.scale (panel, new Vector3(0.8f, 0.8f, 0f), 0.5f).setEase(LeanTweenType.easeInCubic).setOnComplete (MoveUp).id;
+			LeanTween.scale (panel, new Vector3(0.8f, 0.8f, 0f), 0.5f).setEase(LeanTweenType.easeInCubic).setOnComplete (MoveUp);
 		}
 		else
 		{

@@ -9,7 +9,6 @@ using UnityEngine.UI;
 public enum LeanTweenType { easeInCubic, easeSpring, pingPong }
 
 public class LTDescr {
-	public int id;
 	internal float time, passed;
 	internal Action<float> apply;
 	internal Action onComplete;
@@ -22,7 +21,6 @@ public class LTDescr {
 
 public class LeanTween : MonoBehaviour {
 	static LeanTween runner;    //the scene's tweening object
-	static int count;
 	List<LTDescr> tweens = new List<LTDescr>();
 
 	public static LTDescr scale (GameObject gameObject, Vector3 to, float time)
@@ -49,7 +47,7 @@ public class LeanTween : MonoBehaviour {
 	{
 		if (runner == null || !Engine.objects.Contains(runner.gameObject))
 			runner = new GameObject("~LeanTween").AddComponent<LeanTween>();
-		LTDescr d = new LTDescr { id = ++count, time = time, apply = apply };
+		LTDescr d = new LTDescr { time = time, apply = apply };
 		runner.tweens.Add(d);
 		return d;
 	}
