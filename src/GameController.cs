@@ -23,7 +23,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler {
 	private Button pausebutton;  	//button to play and pause
 	//reference to base timer class  
 	
-	private Timer t;
+	private Timer timer;
 	public static int[] TimerPerlevel;  		//Property to set time duration per level
 	public static int[] TotalMilageperlevel;	//Property for Milage per level
 	private AudioSource audiosource;	//Audiosource for Main Sound of game
@@ -60,8 +60,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler {
 		IsGameOver = false;
 		IsGamePaused = false; 
 		pausebutton = PauseButton.GetComponent<Button>();
-		GameObject t1 = new GameObject("Timer");
-		t = t1.AddComponent<Timer>();
+		timer = new GameObject("Timer").AddComponent<Timer>();
 		rotation = (Rotation)FindObjectOfType(typeof(Rotation));
 		
 		TimerPerlevel = new int[]{60,80,100,130,140,170,160,160,160,160};
@@ -191,9 +190,9 @@ public class GameController : MonoBehaviour, IPointerDownHandler {
 
     Timer createTimer(int time)
     {
-        t.SetTimeDuration(time);
-        t.Start();
-        return t;
+        timer.SetTimeDuration(time);
+        timer.Start();
+        return timer;
     }
     /// <summary>
     /// This function based on the MessageID sent by the player script,executes differently based upon the value it gets
@@ -204,7 +203,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler {
         if (messageID == 1)       // Message to display Gameover dialog box of mission comeplete
         {
 			IsGameOver = true;
-            t.pause();
+            timer.pause();
 			disableguiEvent();
             Createdialoge(null);
             GameControls.SetActive(false);
@@ -215,7 +214,7 @@ public class GameController : MonoBehaviour, IPointerDownHandler {
 		if (messageID == 2) // Message to display Gameoveer dialog box for failed mission
 		{
 			IsGameOver = true;
-			t.pause();
+			timer.pause();
 			disableguiEvent();
 			Createdialoge(GameOver);
 			GameControls.SetActive(false);
