@@ -12,7 +12,7 @@ public class Inputmanager : MonoBehaviour {
 	public Sprite ReverseGear;
 	public Image GearRenderer;
 
-	private bool Flag;
+	private bool isReverse;
 	void Start () {
 
 	}
@@ -32,7 +32,7 @@ public class Inputmanager : MonoBehaviour {
 
 	public void RacePressed()
 	{
-			if (!Flag) {
+			if (!isReverse) {
 				car.motorInput = 1f;
 			}else
 			{
@@ -47,12 +47,12 @@ public class Inputmanager : MonoBehaviour {
 
 	public void GearPressed()
 	{
-		if (!Flag) {
+		if (!isReverse) {
 			GearRenderer.sprite = ReverseGear;
-			Flag = true;
+			isReverse = true;
 		} else {
 			GearRenderer.sprite = ForwardGear;
-			Flag = false;
+			isReverse = false;
 		}
 
 	}
