@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 public class MilageCalculator : MonoBehaviour {
 	private Vector3 previousPosition ;
-	private float milage ;
+	private float speed ;
 	private float totalDistance ;
 	public  Text text;
 
@@ -12,10 +12,10 @@ public class MilageCalculator : MonoBehaviour {
 	
 
 	void Update () {
-		float distacne = Vector3.Distance(previousPosition, transform.position);
-		milage = distacne / Time.deltaTime;		
-		if (milage > 0.7f) {
-			totalDistance += distacne / 1000f;
+		float distance = Vector3.Distance(previousPosition, transform.position);
+		speed = distance / Time.deltaTime;		
+		if (speed > 0.7f) {
+			totalDistance += distance / 1000f;
 		}
 		text.text = Mathf.FloorToInt (totalDistance).ToString () + "KM";
 		previousPosition = transform.position;
