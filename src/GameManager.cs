@@ -22,7 +22,7 @@ public class GameManager : MonoBehaviour {
 	
 	// Variable to select the objective according to level from Dictionary
 	
-	private int leveNumber;					      
+	private int levelNumber;					      
     
     // Variable to Store the Object position that needs to be reset
     
@@ -30,7 +30,7 @@ public class GameManager : MonoBehaviour {
     
     // Variable to Store the Object scale that needs to be reset
     
-    private Vector3 compeltedobjectScale; 
+    private Vector3 completedobjectScale; 
     
     // Variable to Store the Object position that needs to be reset
     
@@ -38,7 +38,7 @@ public class GameManager : MonoBehaviour {
     
         // Variable to Store the Object scale that needs to be reset
     
-    private Vector3 nextdobjectScale;					
+    private Vector3 nextobjectScale;					
 	
 	public AudioClip Click;
 	private string selectedcarName;
@@ -46,20 +46,20 @@ public class GameManager : MonoBehaviour {
 	void Start () {
 		selectedcarName = PlayerPrefs.GetString ("Carname");
         Objectives = new Dictionary<string, Sprite[]>();
-        Objectives.Add("Level" + leveNumber, ObjectiveImages);
+        Objectives.Add("Level" + levelNumber, ObjectiveImages);
         completeobjectposition = completedObjective.GetComponent<RectTransform>().position;
         nextobjectposition = NextObjective.GetComponent<RectTransform>().position;
-        compeltedobjectScale = completedObjective.transform.localScale;
-        nextdobjectScale = NextObjective.transform.localScale;
+        completedobjectScale = completedObjective.transform.localScale;
+        nextobjectScale = NextObjective.transform.localScale;
 		GameObject.Find (selectedcarName).GetComponent<parking>().setinfo += new System.Action<int, int>(CreateHelp);
 		GameObject.Find ("Main Camera").GetComponent<GameController> ().disableguiEvent += new GameController.DisableGuiEvent(DisableObjectives);
 	}
 	
 	void CreateHelp(int  completed , int next)
 	{
-        Sprite[] Image = Objectives["Level" + leveNumber];
-		completedObjective.GetComponent<UnityEngine.UI.Image>().sprite = Image [completed];
-		NextObjective.GetComponent<UnityEngine.UI.Image> ().sprite = Image [next];
+        Sprite[] images = Objectives["Level" + levelNumber];
+		completedObjective.GetComponent<Image>().sprite = images [completed];
+		NextObjective.GetComponent<Image> ().sprite = images [next];
 	}
 	void DisableObjectives()
 	{
@@ -80,8 +80,8 @@ public class GameManager : MonoBehaviour {
     {
 		completedObjective.GetComponent<RectTransform>().position = completeobjectposition;
 		NextObjective.GetComponent<RectTransform>().position = nextobjectposition;
-		completedObjective.transform.localScale = compeltedobjectScale;
-		NextObjective.transform.localScale = nextdobjectScale;
+		completedObjective.transform.localScale = completedobjectScale;
+		NextObjective.transform.localScale = nextobjectScale;
 		if (hasobjective)
 		{
 			StartAnimation(completedObjective, false);
